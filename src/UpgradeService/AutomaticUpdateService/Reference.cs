@@ -23,6 +23,9 @@ namespace UpgradeService.AutomaticUpdateService {
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string versionNumberField;
         
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string platformField;
+        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -78,6 +81,37 @@ namespace UpgradeService.AutomaticUpdateService {
                 if ((object.ReferenceEquals(this.versionNumberField, value) != true)) {
                     this.versionNumberField = value;
                 }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=4)]
+        public string Platform {
+            get {
+                return this.platformField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.platformField, value) != true)) {
+                    this.platformField = value;
+                }
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Name="VersionData", Namespace="http://updates.example/webservices")]
+    public partial class VersionData : object, System.Runtime.Serialization.IExtensibleDataObject {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
             }
         }
     }
@@ -191,5 +225,15 @@ namespace UpgradeService.AutomaticUpdateService {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(object[]))]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         UpgradeService.AutomaticUpdateService.LatestVersionData IsThereAnyUpdatebyPlatform(UpgradeService.AutomaticUpdateService.VersionPlatformData currentVersionInfo);
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://updates.example/webservices", ConfigurationName="AutomaticUpdateService.CommandCenterServiceHttpGet")]
+    public interface CommandCenterServiceHttpGet {
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://updates.example/webservices", ConfigurationName="AutomaticUpdateService.CommandCenterServiceHttpPost")]
+    public interface CommandCenterServiceHttpPost {
     }
 }

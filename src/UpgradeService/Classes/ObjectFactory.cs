@@ -3,6 +3,9 @@ namespace  UpgradeService.Classes
     using System;
     using System.Collections.ObjectModel;
     using System.Reflection;
+    using System.ServiceModel;
+    using AutomaticUpdateService;
+    using Controllers;
     using GarriVel.CommandCenter.Tools;
     using GarriVel.Tools;
     using GarriVel.Tools.Classes;
@@ -16,13 +19,21 @@ namespace  UpgradeService.Classes
         {
             return new UpdateVersionServiceClass
                 {
-                    ServiceClient = GarriVel.Tools.Classes.ObjectFactory.NewCommandCenterServiceSoap() ,
+                    ServiceClient = NewCommandCenterServiceSoap(),
                     UpdateVersionCheckView = NewUpdateVersionCheckViewDlg(),
                     IsViewVisible = isViewVisible,
                 };
         }
 
-        public static DownloadingUpgradeView NewDownloadingUpgradeWindow()
+        /// <summary>
+        /// The channel to the update service, from the host's configuration endpoint "CommandCenterServiceSoap".
+        /// </summary>
+        public static CommandCenterServiceSoap NewCommandCenterServiceSoap()
+        {
+            return new ChannelFactory<CommandCenterServiceSoap>("CommandCenterServiceSoap").CreateChannel();
+        }
+
+        public static Views.DownloadingUpgradeView NewDownloadingUpgradeWindow()
         {
             return new Views.DownloadingUpgradeWindow
                 {

@@ -7,7 +7,7 @@ namespace UpgradeService.Classes
     using System.Threading;
     using GarriVel.CommandCenter.Tools;
     using GarriVel.Tools;
-    using GarriVel.Tools.AutomaticUpdateService;
+    using UpgradeService.AutomaticUpdateService;
 
     public class UpdateVersionServiceClass : UpdateVersionService, UpdateVersionCheckView
     {
@@ -65,13 +65,7 @@ namespace UpgradeService.Classes
                 {
                     VersionPlatformData versionPlatformData = GetVersionInfo(applicationUpdateInfo);
 
-                    var request = new IsThereAnyUpdatebyPlatformRequest
-                    {
-                        Body = new IsThereAnyUpdatebyPlatformRequestBody(versionPlatformData)
-                    };
-
-                    IsThereAnyUpdatebyPlatformResponse response = ServiceClient.IsThereAnyUpdatebyPlatform(request);
-                    args.Result = response.Body.IsThereAnyUpdatebyPlatformResult;
+                    args.Result = ServiceClient.IsThereAnyUpdatebyPlatform(versionPlatformData);
                     if (args.Result != null)
                     {
                         var latestVersionData = args.Result as LatestVersionData;
@@ -79,8 +73,8 @@ namespace UpgradeService.Classes
                         {
                             applicationUpdateInfo.LatestVersion = latestVersionData.VersionNumber;
                             applicationUpdateInfo.HttpVersionLocation = latestVersionData.HttpVersionLocation;
-                            applicationUpdateInfo.ReleaseNotes.AddRange(latestVersionData.ReleaseNotes);
-                            applicationUpdateInfo.IsReleaseNotesVisible = latestVersionData.ReleaseNotes.Count > 0;
+                            applicationUpdateInfo.ReleaseNotes = latestVersionData.ReleaseNotes;
+                            applicationUpdateInfo.IsReleaseNotesVisible = !string.IsNullOrEmpty(latestVersionData.ReleaseNotes);
                             applicationUpdateInfo.IsUpdateAvailable = true;
                         }
                     }

@@ -40,12 +40,8 @@ namespace UpgradeService.Controllers
         /// </summary>
         public UpgradeProcess NewAutoUpdateProcess()
         {
-            var entryAssembly = Assembly.GetEntryAssembly();
-            AutoUpdateProcess = ObjectFactory.NewAutoUpdateProcess(
-            entryAssembly.GetName().Name,
-            entryAssembly.GetName().Version.ToString(),
-            GarriVel.Tools.SystemInfo.ReadPCModel() ?? "All",
-            System.Globalization.CultureInfo.CurrentUICulture.Name,
+            AutoUpdateProcess = ObjectFactory.NewAutoUpgradeProcess(
+            ObjectFactory.FindAvailableApplicationUpdateInfos(),
             destPath,
             AlwaysCheckUpdates,
             IsViewVisible,
