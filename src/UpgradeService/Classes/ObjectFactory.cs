@@ -3,7 +3,10 @@ namespace  UpgradeService.Classes
     using System;
     using System.Collections.ObjectModel;
     using System.Reflection;
+    using System.Configuration;
+    using System.Linq;
     using System.ServiceModel;
+    using System.ServiceModel.Configuration;
     using AutomaticUpdateService;
     using Controllers;
     using GarriVel.CommandCenter.Tools;
@@ -26,11 +29,17 @@ namespace  UpgradeService.Classes
         }
 
         /// <summary>
-        /// The channel to the update service, from the host's configuration endpoint "CommandCenterServiceSoap".
+        /// The channel to the update service, at the address of the host's configuration endpoint
+        /// "CommandCenterServiceSoap". The endpoint is read here rather than named to ChannelFactory,
+        /// since Mono finds a named endpoint's contract by loading every type of every loaded
+        /// assembly, and the WPF types of these ones can't load there.
         /// </summary>
         public static CommandCenterServiceSoap NewCommandCenterServiceSoap()
         {
-            return new ChannelFactory<CommandCenterServiceSoap>("CommandCenterServiceSoap").CreateChannel();
+            var clientSection = (ClientSection)ConfigurationManager.GetSection("system.serviceModel/client");
+            var endpoint = clientSection.Endpoints.Cast<ChannelEndpointElement>().First(x => x.Name == "CommandCenterServiceSoap");
+            var binding = string.IsNullOrEmpty(endpoint.BindingConfiguration) ? new BasicHttpBinding() : new BasicHttpBinding(endpoint.BindingConfiguration);
+            return ChannelFactory<CommandCenterServiceSoap>.CreateChannel(binding, new EndpointAddress(endpoint.Address));
         }
 
         public static Views.DownloadingUpgradeView NewDownloadingUpgradeWindow()
