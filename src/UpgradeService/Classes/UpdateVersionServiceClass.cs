@@ -120,7 +120,7 @@ namespace UpgradeService.Classes
                             }
                             else
                             {
-                                if (applicationUpdateInfos.Count(x => (x.UpdateVersionServiceStatus == UpdateVersionServiceStatus.VersionCheckFailed)) == applicationUpdateInfos.Count)
+                                if (applicationUpdateInfos.Count(x => (x.UpdateVersionServiceStatus == UpdateVersionServiceStatus.VersionCheckFailed)) > 0)
                                 {
                                     UpdateView(UpdateVersionServiceStatus.VersionCheckFailed);
                                 }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 using GarriVel.Tools;
 
 namespace UpgradeService.Views
@@ -12,6 +13,7 @@ namespace UpgradeService.Views
         private BackgroundWorker workerUpdatingProgressBar;
         private Thread           threadDownloadingFile; 
         private bool             finishDownloading;
+        private bool             cancelledDownload;
         private string imagePath;
 
         public DownloadingUpgradeWindow(String  httpAddress, String fileFullName)
@@ -56,7 +58,7 @@ namespace UpgradeService.Views
 
         public bool CompletedDownload
         {
-            get { return WasDownloaded && finishDownloading; }
+            get { return WasDownloaded && finishDownloading && !cancelledDownload; }
         }
         #endregion
 
@@ -101,7 +103,7 @@ namespace UpgradeService.Views
             workerUpdatingProgressBar.RunWorkerCompleted += (param0, param1) =>
             {
                 downloadprogressbar.Value = 0D;
-                currentactionlab.Content = (WasDownloaded ? Properties.Resources.DownloadComplete : Properties.Resources.DownloadTerminated);
+                currentactionlab.Content = (CompletedDownload ? Properties.Resources.DownloadComplete : Properties.Resources.DownloadTerminated);
                 downloadingStop();
             };
             workerUpdatingProgressBar.RunWorkerAsync();
@@ -142,8 +144,10 @@ namespace UpgradeService.Views
 
         private void downloadingStop()
         {
-            Thread.Sleep(1000);
-            Close();
+            // Closes a second later on a timer, so the window can still draw the status meanwhile.
+            var closeTimer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
+            closeTimer.Tick += (s, args) => { closeTimer.Stop(); Close(); };
+            closeTimer.Start();
         }
 
         private void stopAllWorkerThreads()
@@ -166,7 +170,9 @@ namespace UpgradeService.Views
             {
                 stopAllWorkerThreads();
                 // Cleared so CompletedDownload is false after a cancel, even if the file had
-                // already arrived.
+                // already arrived; only this thread sets cancelledDownload, so the download
+                // thread can't undo it.
+                cancelledDownload = true;
                 WasDownloaded     = false;
                 downloadingStop();
             }

@@ -159,6 +159,7 @@ namespace UpgradeService.Views
             }
             catch (Exception)
             {
+                MsgBox.Show(String.Empty, UpgradeService.Properties.Resources.UpdateLaunchErrorMessage);
             }
 
 
