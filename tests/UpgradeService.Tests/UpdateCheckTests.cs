@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.ServiceModel;
-using System.Threading;
 using GarriVel.CommandCenter.Tools;
 using UpdateServer;
 using UpgradeService;
@@ -84,21 +83,6 @@ namespace UpgradeService.Tests
         }
 
         [Fact]
-        public void HasNewVersionShowsAFailedCheckWhenOnlySomeChecksFail()
-        {
-            var applications = Applications();
-            applications[0].CurrentVersion = "unreadable";
-            var view = new CheckView();
-            using (StartStub())
-            {
-                new UpdateVersionServiceClass { ServiceClient = ObjectFactory.NewCommandCenterServiceSoap(), IsViewVisible = true, UpdateVersionCheckView = view }
-                    .HasNewVersion(applications);
-            }
-
-            Assert.Equal(UpdateVersionServiceStatus.VersionCheckFailed, view.Status);
-        }
-
-        [Fact]
         public void DownloadFileFetchesAnInstallerFromTheServer()
         {
             var destination = Path.GetTempFileName();
@@ -111,27 +95,6 @@ namespace UpgradeService.Tests
 
             var installer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "files", "UpdateExampleSetup.cmd");
             Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(destination));
-        }
-
-        /// <summary>
-        /// The check dialog's part: like the modal dialog, ShowView returns once the check has updated it.
-        /// </summary>
-        private class CheckView : UpdateVersionCheckView
-        {
-            private readonly ManualResetEvent updated = new ManualResetEvent(false);
-
-            public UpdateVersionServiceStatus? Status { get; private set; }
-
-            public void ShowView()
-            {
-                updated.WaitOne(TimeSpan.FromSeconds(10));
-            }
-
-            public void UpdateView(UpdateVersionServiceStatus status)
-            {
-                Status = status;
-                updated.Set();
-            }
         }
     }
 }

@@ -13,7 +13,6 @@ namespace UpgradeService.Views
         private BackgroundWorker workerUpdatingProgressBar;
         private Thread           threadDownloadingFile; 
         private bool             finishDownloading;
-        private bool             cancelledDownload;
         private string imagePath;
 
         public DownloadingUpgradeWindow(String  httpAddress, String fileFullName)
@@ -58,7 +57,7 @@ namespace UpgradeService.Views
 
         public bool CompletedDownload
         {
-            get { return WasDownloaded && finishDownloading && !cancelledDownload; }
+            get { return WasDownloaded && finishDownloading; }
         }
         #endregion
 
@@ -103,7 +102,7 @@ namespace UpgradeService.Views
             workerUpdatingProgressBar.RunWorkerCompleted += (param0, param1) =>
             {
                 downloadprogressbar.Value = 0D;
-                currentactionlab.Content = (CompletedDownload ? Properties.Resources.DownloadComplete : Properties.Resources.DownloadTerminated);
+                currentactionlab.Content = (WasDownloaded ? Properties.Resources.DownloadComplete : Properties.Resources.DownloadTerminated);
                 downloadingStop();
             };
             workerUpdatingProgressBar.RunWorkerAsync();
@@ -170,9 +169,7 @@ namespace UpgradeService.Views
             {
                 stopAllWorkerThreads();
                 // Cleared so CompletedDownload is false after a cancel, even if the file had
-                // already arrived; only this thread sets cancelledDownload, so the download
-                // thread can't undo it.
-                cancelledDownload = true;
+                // already arrived.
                 WasDownloaded     = false;
                 downloadingStop();
             }
