@@ -18,7 +18,7 @@ namespace UpgradeService.AutomaticUpdateService {
         private string cultureField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string productModelField;
+        private string systemModelField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string versionNumberField;
@@ -63,11 +63,11 @@ namespace UpgradeService.AutomaticUpdateService {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=2)]
         public string SystemModel {
             get {
-                return this.productModelField;
+                return this.systemModelField;
             }
             set {
-                if ((object.ReferenceEquals(this.productModelField, value) != true)) {
-                    this.productModelField = value;
+                if ((object.ReferenceEquals(this.systemModelField, value) != true)) {
+                    this.systemModelField = value;
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace UpgradeService.AutomaticUpdateService {
         private string httpVersionLocationField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string productModelField;
+        private string systemModelField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string releaseNotesField;
@@ -176,11 +176,11 @@ namespace UpgradeService.AutomaticUpdateService {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=2)]
         public string SystemModel {
             get {
-                return this.productModelField;
+                return this.systemModelField;
             }
             set {
-                if ((object.ReferenceEquals(this.productModelField, value) != true)) {
-                    this.productModelField = value;
+                if ((object.ReferenceEquals(this.systemModelField, value) != true)) {
+                    this.systemModelField = value;
                 }
             }
         }

@@ -99,7 +99,7 @@ namespace UpgradeService.Views
             workerUpdatingProgressBar.ProgressChanged += (s, args) => downloadprogressbar.Value = args.ProgressPercentage;
             // Runs on the UI thread that started the worker, so it can update controls; the close
             // here is what ends the dialog.
-            workerUpdatingProgressBar.RunWorkerCompleted += (param0, param1) =>
+            workerUpdatingProgressBar.RunWorkerCompleted += (s, args) =>
             {
                 downloadprogressbar.Value = 0D;
                 currentactionlab.Content = (WasDownloaded ? Properties.Resources.DownloadComplete : Properties.Resources.DownloadTerminated);
@@ -117,12 +117,12 @@ namespace UpgradeService.Views
             try
             {
                 WasDownloaded     = false;
-                string[] strArray = data as string[];
-                if ((strArray == null) || (strArray.Length < 2))
+                string[] addressAndFileName = data as string[];
+                if ((addressAndFileName == null) || (addressAndFileName.Length < 2))
                 {
                     return;
                 }
-                if(WebClientWrapper.DownloadFile(strArray[0], strArray[1]))
+                if(WebClientWrapper.DownloadFile(addressAndFileName[0], addressAndFileName[1]))
                 {
                     WasDownloaded     = true;
                 }

@@ -146,15 +146,15 @@ namespace UpgradeService.Views
             UpgradeProcess updateProcess = this.UpdateController.NewAutoUpdateProcess();
             updateProcess.Execute();
 
-            string downLoadedFile = updateProcess.DownloadedFile; 
-            if (!this.UpdateController.UpdateWasDownloaded(downLoadedFile))
+            string downloadedFile = updateProcess.DownloadedFile; 
+            if (!this.UpdateController.UpdateWasDownloaded(downloadedFile))
             {
                 return;  
             }
 
             try
             {
-                this.UpdateController.LaunchUpdate(downLoadedFile);
+                this.UpdateController.LaunchUpdate(downloadedFile);
                 Application.Current.Shutdown();
             }
             catch (Exception)

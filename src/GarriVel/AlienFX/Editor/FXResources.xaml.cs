@@ -16,14 +16,14 @@ namespace GarriVel.AlienFX.Editor {
                                             textBlock.FontStyle, 
                                             textBlock.FontWeight, 
                                             textBlock.FontStretch);
-                var formattetText = new FormattedText(textBlock.Text, 
+                var formattedText = new FormattedText(textBlock.Text, 
                                                       CultureInfo.CurrentCulture,
                                                       textBlock.FlowDirection,
                                                       typeface, 
                                                       textBlock.FontSize,
                                                       textBlock.Foreground);
 
-                if (formattetText.Width <= textBlock.RenderSize.Width) {
+                if (formattedText.Width <= textBlock.RenderSize.Width) {
                     e.Handled = true;
                 }
             }
