@@ -96,12 +96,9 @@ namespace UpgradeService.Classes
         {
             if (!IsViewVisible)
             {
-                var doWorkEventArgs2 = new DoWorkEventArgs(applicationUpdateInfos);
-                WebServiceCallWork(null, doWorkEventArgs2);
+                WebServiceCallWork(null, new DoWorkEventArgs(applicationUpdateInfos));
                 return;
             }
-
-            var doWorkEventArgs = new DoWorkEventArgs(applicationUpdateInfos);
 
             var backgroundWorker = new BackgroundWorker { WorkerSupportsCancellation = true };
             backgroundWorker.DoWork += WebServiceCallWork;
@@ -128,7 +125,7 @@ namespace UpgradeService.Classes
                         }
                     };
             
-            backgroundWorker.RunWorkerAsync(doWorkEventArgs.Argument);
+            backgroundWorker.RunWorkerAsync(applicationUpdateInfos);
 
             //There is an indeterminate process, so always show the view
             ShowView();
